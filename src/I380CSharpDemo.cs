@@ -538,6 +538,33 @@ namespace I380CSharpDemo
             }
         }
 
+        private void cboLEDColor_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            string ledColor = cboLEDColor.SelectedItem.ToString();
+
+            switch (ledColor)
+            {
+                case "LED_OFF":
+                    axIS3801.LEDColor = LEDColorType.LEDColor_Off;
+                    break;
+                case "LED_RED":
+                    axIS3801.LEDColor = LEDColorType.LEDColor_Red;
+                    break;
+                case "LED_GRN":
+                    axIS3801.LEDColor = LEDColorType.LEDColor_Green;
+                    break;
+            }
+        }
+
+        private void btnSetBlinkRate_Click(object sender, EventArgs e)
+        {
+            if (txtBlinkRate.Text.Length > 0)
+            {
+                axIS3801.LEDBlinkRate = Convert.ToInt16(txtBlinkRate.Text);
+                MessageBox.Show("Blink Rate: " + axIS3801.LEDBlinkRate.ToString());
+            }
+        }
+
         private void btnSetTimeout_Click(object sender, EventArgs e)
         {
             if (txtTimeOut.Text.Length > 0)
