@@ -66,6 +66,7 @@ namespace I380CSharpDemo
             this.txtSCToSave = new System.Windows.Forms.TextBox();
             this.label14 = new System.Windows.Forms.Label();
             this.txtImgFileName = new System.Windows.Forms.TextBox();
+            this.btnBrowse = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.image1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.axIS3801)).BeginInit();
@@ -542,6 +543,16 @@ namespace I380CSharpDemo
             this.txtImgFileName.Text = "c:/testimage.jpg";
             this.txtImgFileName.TextChanged += new System.EventHandler(this.txtImgFileName_TextChanged);
             // 
+            // btnBrowse
+            // 
+            this.btnBrowse.Location = new System.Drawing.Point(241, 322);
+            this.btnBrowse.Name = "btnBrowse";
+            this.btnBrowse.Size = new System.Drawing.Size(75, 23);
+            this.btnBrowse.TabIndex = 51;
+            this.btnBrowse.Text = "Browse";
+            this.btnBrowse.UseVisualStyleBackColor = true;
+            this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
+            // 
             // I380CSharpDemo
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -551,6 +562,7 @@ namespace I380CSharpDemo
             this.Controls.Add(this.txtSCToSave);
             this.Controls.Add(this.label14);
             this.Controls.Add(this.txtImgFileName);
+            this.Controls.Add(this.btnBrowse);
             this.Controls.Add(this.progressBar1);
             this.Controls.Add(this.chkDataEvent);
             this.Controls.Add(this.label16);
@@ -657,5 +669,6 @@ namespace I380CSharpDemo
         private System.Windows.Forms.TextBox txtSCToSave;
         private System.Windows.Forms.Label label14;
         private System.Windows.Forms.TextBox txtImgFileName;
+        private System.Windows.Forms.Button btnBrowse;
     }
 }
