@@ -736,8 +736,7 @@ namespace I380CSharpDemo
             Int16 retCode;
             // The three track texts are joined with no separator, so each must carry its own start
             // and end sentinels.
-            retCode = axIS3801.WriteMagStripe(Code1 + Code2 + Code3 + " "
-                + axIS3801.LastErrorString);
+            retCode = axIS3801.WriteMagStripe(Code1 + Code2 + Code3);
 
             progressBar1.Value = 0;
 
