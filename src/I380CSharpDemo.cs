@@ -1114,17 +1114,12 @@ namespace I380CSharpDemo
         }
 
         /// <summary>
-        /// This runs on every keystroke, so an existing file at any path typed along the way is
-        /// deleted. The picture path is given to the control before the delete.
+        /// This runs on every keystroke and gives the picture path to the control. A file already
+        /// at the path is kept, as Save SC Data reads the image from it.
         /// </summary>
         private void txtImgFileName_TextChanged(object sender, EventArgs e)
         {
             axIS3801.PictureFileName = txtImgFileName.Text;
-
-            if (File.Exists(txtImgFileName.Text))
-            {
-                File.Delete(txtImgFileName.Text);
-            }
         }
     }
 }

@@ -262,8 +262,8 @@ namespace I380CSharpDemo
             {
                 OpenWithCardInSlot("%A?", "", "", "3B", "old data");
                 string image = Path.Combine(root, "face.jpg");
-                Type("txtImgFileName", image);
                 File.WriteAllText(image, "face");
+                Type("txtImgFileName", image);
                 Type("txtSCToSave", "new data");
                 Click("btnSaveSC");
                 Assert.Equal("new data", Card()[4]);
@@ -404,21 +404,26 @@ namespace I380CSharpDemo
         }
 
         [Fact]
-        public void Picture_file_typed_or_browsed_goes_to_the_control_and_the_old_file_is_deleted()
+        public void Picture_file_typed_or_browsed_goes_to_the_control_and_the_file_is_kept()
         {
             Run(() =>
             {
-                string typed = Path.Combine(root, "typed.jpg");
-                fileToPick = Path.Combine(Directory.CreateDirectory(Path.Combine(root, "pick")).FullName, "browsed.jpg");
+                // Both files lie outside the folder that the dialog shows, which holds no images.
+                string pick = Directory.CreateDirectory(Path.Combine(root, "pick")).FullName;
+                string typed = Path.Combine(pick, "typed.jpg");
+                fileToPick = Path.Combine(pick, "browsed.jpg");
                 File.WriteAllText(typed, "old");
                 File.WriteAllText(fileToPick, "old");
                 Type("txtImgFileName", typed);
                 Assert.Equal(typed, Reader.PictureFileName);
-                Assert.False(File.Exists(typed));
+                Assert.Equal("old", File.ReadAllText(typed));
+                // Mono's dialog opens in the folder it last showed, or on the desktop once that
+                // folder is gone, and hangs if the desktop is missing.
+                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop, Environment.SpecialFolderOption.DoNotVerify));
                 Click("btnBrowse");
                 Assert.Equal(fileToPick, Text("txtImgFileName"));
                 Assert.Equal(fileToPick, Reader.PictureFileName);
-                Assert.False(File.Exists(fileToPick));
+                Assert.Equal("old", File.ReadAllText(fileToPick));
             });
         }
 
