@@ -28,8 +28,8 @@ namespace I380CSharpDemo
             // must stay in the same order.
             cboCoer.SelectedIndex = (int)(axIS3801.Coercivity);
             cboMSRReadDir.SelectedIndex = (int)(axIS3801.MSRReadDirManual);
-            // Reading SelectedItem requires the device list to hold at least one entry.
-            txtDeviceName.Text = cboDeviceName.SelectedItem.ToString();
+            // An empty device list leaves SelectedItem null and the name empty.
+            txtDeviceName.Text = Convert.ToString(cboDeviceName.SelectedItem);
             // The case order follows the cboLEDColor items: off, red, green. Any other color
             // leaves the box unselected.
             switch (axIS3801.LEDColor)
@@ -391,9 +391,12 @@ namespace I380CSharpDemo
                 }
             }
 
-            // This throws if no device was added, and the constructor also reads SelectedItem
-            // right after.
-            cboDeviceName.SelectedIndex = 0;
+            // The first device is selected when there is one; with no reader attached the list
+            // stays empty.
+            if (cboDeviceName.Items.Count > 0)
+            {
+                cboDeviceName.SelectedIndex = 0;
+            }
         }
 
         /// <summary>

@@ -32,14 +32,14 @@ namespace I380CSharpDemo
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
         }
 
-        void Run(Action body)
+        void Run(Action body, string devices = "devices")
         {
             root = Path.Combine(Path.GetTempPath(), "is380-" + Guid.NewGuid().ToString("N"));
             slot = Path.Combine(root, "devices", "R1");
             Directory.CreateDirectory(slot);
             Directory.CreateDirectory(Path.Combine(root, "devices", "R2"));
             File.WriteAllText(Path.Combine(slot, "model"), "Model One\n");
-            Environment.SetEnvironmentVariable("IS380_DEVICES", Path.Combine(root, "devices"));
+            Environment.SetEnvironmentVariable("IS380_DEVICES", Path.Combine(root, devices));
             Environment.CurrentDirectory = root;
             ExceptionDispatchInfo error = null;
             var thread = new Thread(() =>
@@ -133,7 +133,7 @@ namespace I380CSharpDemo
         }
 
         [Fact]
-        public void Start_lists_the_devices_and_shows_the_reader_settings()
+        public void Start_lists_the_devices_or_none_and_shows_the_reader_settings()
         {
             Run(() =>
             {
@@ -146,6 +146,12 @@ namespace I380CSharpDemo
                 Assert.Equal(Reader.EncodeTimeout.ToString(), Text("txtTimeOut"));
                 Assert.Equal(Text("txtImgFileName"), Reader.PictureFileName);
             });
+            // With no reader attached the window still opens, with no device named.
+            Run(() =>
+            {
+                Assert.Empty(Find<ComboBox>("cboDeviceName").Items);
+                Assert.Equal("", Text("txtDeviceName"));
+            }, "none");
         }
 
         [Fact]
