@@ -163,8 +163,8 @@ namespace I380CSharpDemo
                 pMCPBus.InBuffer = tmpBuffer.ToString();
                 pMCPBus.InBufferLen = 1;
 
-                // A nonzero result leaves sDLTrack empty, and the indexing at [1] below then
-                // throws.
+                // A nonzero result leaves sDLTrack empty, and the track then decodes to empty
+                // text.
                 rc = axIS3801.IS380_MCPCall(ref pMCPBus);
                 if (rc == 0)
                 {
@@ -196,10 +196,10 @@ namespace I380CSharpDemo
 
                 }
 
-                // Byte 1 of each raw reply is read as the count bound; data bytes are taken from
-                // index 3 up to that bound.
+                // Byte 1 of each raw reply is read as the count bound, 0 for an empty reply; data
+                // bytes are taken from index 3 up to that bound.
                 Int32 int_rate;
-                tmpCount = (byte)((Asc(sDLTrack[1]))
+                tmpCount = (byte)((Asc(sDLTrack.Length > 1 ? sDLTrack[1] : Chr(0)))
                     & 0xFF);
 
            
@@ -257,10 +257,10 @@ namespace I380CSharpDemo
 
                 //TRACK 2
 
-                tmpCount = (byte)((Asc(sCardholderName[1]))
+                tmpCount = (byte)((Asc(sCardholderName.Length > 1 ? sCardholderName[1] : Chr(0)))
                     & 0xFF);
                 // chkVal is read from byte 2 but not used in decoding.
-                int chkVal = (Asc(sCardholderName[2])) & 0xFF;
+                int chkVal = (Asc(sCardholderName.Length > 2 ? sCardholderName[2] : Chr(0))) & 0xFF;
                 bitStr = "";
                 // Tracks 2 and 3 stop one byte before the count bound, unlike track 1.
                 for (int index1 = 3; index1 < tmpCount - 1; index1++)
@@ -305,9 +305,9 @@ namespace I380CSharpDemo
 
                 //TRACK 3
 
-                tmpCount = (byte)((Asc(sAccountNum[1]))
+                tmpCount = (byte)((Asc(sAccountNum.Length > 1 ? sAccountNum[1] : Chr(0)))
                     & 0xFF);
-                chkVal = (Asc(sAccountNum[2])) & 0xFF;
+                chkVal = (Asc(sAccountNum.Length > 2 ? sAccountNum[2] : Chr(0))) & 0xFF;
                 bitStr = "";
                 for (int index1 = 3; index1 < tmpCount - 1; index1++)
                 {

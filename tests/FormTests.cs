@@ -205,12 +205,16 @@ namespace I380CSharpDemo
         }
 
         [Fact]
-        public void Binary_read_decodes_each_raw_track_up_to_its_end_sentinel()
+        public void Binary_read_decodes_each_raw_track_up_to_its_end_sentinel_or_shows_a_failed_one_empty()
         {
             Run(() =>
             {
                 Find<CheckBox>("chkBinaryRead").Checked = true;
                 Click("btnOpenPort");
+                // Before any card is read each raw call fails, and each track is shown empty.
+                ((EventHandler)typeof(AxIS380).GetField("CardDataChanged", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(Reader))(Reader, EventArgs.Empty);
+                Assert.Equal("", Text("txtTrack1") + Text("txtTrack2") + Text("txtTrack3"));
                 // The character after each end sentinel is the track's check character.
                 Insert("%B4111^DOE/JOHN^2512?Q", ";4111=2512?8", ";0123456789?5");
                 Until(() => File.Exists(Slot("ejected")));
