@@ -1018,10 +1018,9 @@ namespace I380CSharpDemo
             pMCPBus.CommandID = 131;
             pMCPBus.PropertyID = 0;
 
-            // InBuffer is extended here, not replaced, so it still holds the last property bytes
-            // ahead of these four zeros. InBufferLen limits what is sent to 4.
+            // InBuffer is replaced with four zeros, so no property bytes are left in it.
             tmpBuffer = Chr(0);
-            pMCPBus.InBuffer = pMCPBus.InBuffer + tmpBuffer;
+            pMCPBus.InBuffer = tmpBuffer.ToString();
             pMCPBus.InBuffer = pMCPBus.InBuffer + tmpBuffer;
             pMCPBus.InBuffer = pMCPBus.InBuffer + tmpBuffer;
             pMCPBus.InBuffer = pMCPBus.InBuffer + tmpBuffer;
@@ -1081,12 +1080,14 @@ namespace I380CSharpDemo
             pMCPBus.PropertyID = 0;
 
             tmpBuffer = Chr(0);
-            pMCPBus.InBuffer = pMCPBus.InBuffer + tmpBuffer;
+            pMCPBus.InBuffer = tmpBuffer.ToString();
             pMCPBus.InBuffer = pMCPBus.InBuffer + tmpBuffer;
             pMCPBus.InBuffer = pMCPBus.InBuffer + tmpBuffer;
             pMCPBus.InBuffer = pMCPBus.InBuffer + tmpBuffer;
             pMCPBus.InBufferLen = 4;
+            progressBar1.Maximum = axIS3801.EncodeTimeout;
             retVal = axIS3801.IS380_MCPCall(ref pMCPBus);
+            progressBar1.Value = 0;
             if (retVal > 0)
             {
                 MessageBox.Show(retVal.ToString() + " " + axIS3801.LastErrorString);

@@ -298,7 +298,7 @@ namespace I380CSharpDemo
         }
 
         [Fact]
-        public void Encode_without_a_card_counts_the_progress_bar_up_to_the_timeout()
+        public void Encode_and_binary_encode_without_a_card_count_the_progress_bar_up_to_the_timeout()
         {
             Run(() =>
             {
@@ -310,9 +310,10 @@ namespace I380CSharpDemo
                 Reader.EncodeWaiting += (s, e) => counted.Add(bar.Value);
                 TypeTracks("%A?", "", "");
                 Click("btnEncode");
-                Assert.Equal(new[] { 1, 2 }, counted);
+                Click("btnBinaryEncode");
+                Assert.Equal(new[] { 1, 2, 1, 2 }, counted);
                 Assert.Equal(0, bar.Value);
-                Assert.Equal(new[] { "Encode Timeout: 2", "4 Timed out waiting for a card." }, messages);
+                Assert.Equal(new[] { "Encode Timeout: 2", "4 Timed out waiting for a card.", "4 Timed out waiting for a card." }, messages);
             });
         }
 
