@@ -109,8 +109,14 @@ namespace I380CSharpDemo
                     File.Copy(axIS3801.PictureFileName, fileName, true);
                     m_nImgNum++;
 
-                    // Image.FromFile keeps the file open while the image is in use.
+                    // Image.FromFile keeps the file open while the image is in use, so the image
+                    // it replaces is disposed to release its file.
+                    Image oldImage = image1.Image;
                     image1.Image = Image.FromFile(fileName);
+                    if (oldImage != null)
+                    {
+                        oldImage.Dispose();
+                    }
                     image1.Visible = true;
                 }
                 catch (Exception ex)
@@ -563,8 +569,15 @@ namespace I380CSharpDemo
         {
             if (txtBlinkRate.Text.Length > 0)
             {
-                axIS3801.LEDBlinkRate = Convert.ToInt16(txtBlinkRate.Text);
-                MessageBox.Show("Blink Rate: " + axIS3801.LEDBlinkRate.ToString());
+                try
+                {
+                    axIS3801.LEDBlinkRate = Convert.ToInt16(txtBlinkRate.Text);
+                    MessageBox.Show("Blink Rate: " + axIS3801.LEDBlinkRate.ToString());
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 
@@ -572,9 +585,17 @@ namespace I380CSharpDemo
         {
             if (txtTimeOut.Text.Length > 0)
             {
-                // Convert.ToInt16 throws on non-numeric text or on values outside -32768..32767.
-                axIS3801.EncodeTimeout = Convert.ToInt16(txtTimeOut.Text);
-                MessageBox.Show("Encode Timeout: " + axIS3801.EncodeTimeout.ToString());
+                // Convert.ToInt16 throws on non-numeric text or on values outside -32768..32767,
+                // and its message is shown.
+                try
+                {
+                    axIS3801.EncodeTimeout = Convert.ToInt16(txtTimeOut.Text);
+                    MessageBox.Show("Encode Timeout: " + axIS3801.EncodeTimeout.ToString());
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 
