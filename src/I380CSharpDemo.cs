@@ -133,7 +133,9 @@ namespace I380CSharpDemo
             // bit stream into characters.
             if (chkBinaryRead.Checked)
             {
-                string sDLTrack = string.Empty, sCardholderName = string.Empty, sAccountNum = string.Empty;
+                // A failed raw call leaves its reply as set here: three zero bytes, so its count
+                // bound is 0 and the track decodes to empty text.
+                string sDLTrack = new string(Chr(0), 3), sCardholderName = sDLTrack, sAccountNum = sDLTrack;
                 string bitStr = string.Empty;
                 string Track1 = new string(' ', 4096);
                 string Track2 = new string(' ', 4096);
@@ -169,8 +171,7 @@ namespace I380CSharpDemo
                 pMCPBus.InBuffer = tmpBuffer.ToString();
                 pMCPBus.InBufferLen = 1;
 
-                // A nonzero result leaves sDLTrack empty, and the track then decodes to empty
-                // text.
+                // A nonzero result leaves sDLTrack as set above.
                 rc = axIS3801.IS380_MCPCall(ref pMCPBus);
                 if (rc == 0)
                 {
@@ -202,10 +203,10 @@ namespace I380CSharpDemo
 
                 }
 
-                // Byte 1 of each raw reply is read as the count bound, 0 for an empty reply; data
-                // bytes are taken from index 3 up to that bound.
+                // Byte 1 of each raw reply is read as the count bound; data bytes are taken from
+                // index 3 up to that bound.
                 Int32 int_rate;
-                tmpCount = (byte)((Asc(sDLTrack.Length > 1 ? sDLTrack[1] : Chr(0)))
+                tmpCount = (byte)((Asc(sDLTrack[1]))
                     & 0xFF);
 
            
@@ -263,10 +264,10 @@ namespace I380CSharpDemo
 
                 //TRACK 2
 
-                tmpCount = (byte)((Asc(sCardholderName.Length > 1 ? sCardholderName[1] : Chr(0)))
+                tmpCount = (byte)((Asc(sCardholderName[1]))
                     & 0xFF);
                 // chkVal is read from byte 2 but not used in decoding.
-                int chkVal = (Asc(sCardholderName.Length > 2 ? sCardholderName[2] : Chr(0))) & 0xFF;
+                int chkVal = (Asc(sCardholderName[2])) & 0xFF;
                 bitStr = "";
                 // Tracks 2 and 3 stop one byte before the count bound, unlike track 1.
                 for (int index1 = 3; index1 < tmpCount - 1; index1++)
@@ -311,9 +312,9 @@ namespace I380CSharpDemo
 
                 //TRACK 3
 
-                tmpCount = (byte)((Asc(sAccountNum.Length > 1 ? sAccountNum[1] : Chr(0)))
+                tmpCount = (byte)((Asc(sAccountNum[1]))
                     & 0xFF);
-                chkVal = (Asc(sAccountNum.Length > 2 ? sAccountNum[2] : Chr(0))) & 0xFF;
+                chkVal = (Asc(sAccountNum[2])) & 0xFF;
                 bitStr = "";
                 for (int index1 = 3; index1 < tmpCount - 1; index1++)
                 {
