@@ -135,7 +135,7 @@ namespace I380CSharpDemo
             {
                 // A failed raw call leaves its reply as set here: three zero bytes, so its count
                 // bound is 0 and the track decodes to empty text.
-                string sDLTrack = new string(Chr(0), 3), sCardholderName = sDLTrack, sAccountNum = sDLTrack;
+                string sRawTrack1 = new string(Chr(0), 3), sRawTrack2 = sRawTrack1, sRawTrack3 = sRawTrack1;
                 string bitStr = string.Empty;
                 string Track1 = new string(' ', 4096);
                 string Track2 = new string(' ', 4096);
@@ -171,11 +171,11 @@ namespace I380CSharpDemo
                 pMCPBus.InBuffer = tmpBuffer.ToString();
                 pMCPBus.InBufferLen = 1;
 
-                // A nonzero result leaves sDLTrack as set above.
+                // A nonzero result leaves sRawTrack1 as set above.
                 rc = axIS3801.IS380_MCPCall(ref pMCPBus);
                 if (rc == 0)
                 {
-                    sDLTrack = pMCPBus.OutBuffer;
+                    sRawTrack1 = pMCPBus.OutBuffer;
 
                 }
 
@@ -187,7 +187,7 @@ namespace I380CSharpDemo
                 rc = axIS3801.IS380_MCPCall(ref pMCPBus);
                 if (rc == 0)
                 {
-                    sCardholderName = pMCPBus.OutBuffer;
+                    sRawTrack2 = pMCPBus.OutBuffer;
 
                 }
 
@@ -199,14 +199,14 @@ namespace I380CSharpDemo
                 rc = axIS3801.IS380_MCPCall(ref pMCPBus);
                 if (rc == 0)
                 {
-                    sAccountNum = pMCPBus.OutBuffer;
+                    sRawTrack3 = pMCPBus.OutBuffer;
 
                 }
 
                 // Byte 1 of each raw reply is read as the count bound; data bytes are taken from
                 // index 3 up to that bound.
-                Int32 int_rate;
-                tmpCount = (byte)((Asc(sDLTrack[1]))
+                Int32 byteValue;
+                tmpCount = (byte)((Asc(sRawTrack1[1]))
                     & 0xFF);
 
            
@@ -215,11 +215,11 @@ namespace I380CSharpDemo
                 // Each byte is unpacked least significant bit first, so 0x05 becomes "10100000".
                 for (int index1 = 3; index1 < tmpCount; index1++)
                 {
-                    int_rate = ((Asc(sDLTrack[index1]))
+                    byteValue = ((Asc(sRawTrack1[index1]))
                         & 0xFF);
                     for (int index = 0; index < 8; index++)
                     {
-                        if (((byte)int_rate & (byte)Math.Pow(2, index)) 
+                        if (((byte)byteValue & (byte)Math.Pow(2, index)) 
                             == (byte)Math.Pow(2, index))
                             bitStr = bitStr + "1";
                         else
@@ -264,19 +264,19 @@ namespace I380CSharpDemo
 
                 //TRACK 2
 
-                tmpCount = (byte)((Asc(sCardholderName[1]))
+                tmpCount = (byte)((Asc(sRawTrack2[1]))
                     & 0xFF);
                 // chkVal is read from byte 2 but not used in decoding.
-                int chkVal = (Asc(sCardholderName[2])) & 0xFF;
+                int chkVal = (Asc(sRawTrack2[2])) & 0xFF;
                 bitStr = "";
                 // Tracks 2 and 3 stop one byte before the count bound, unlike track 1.
                 for (int index1 = 3; index1 < tmpCount - 1; index1++)
                 {
                     for (int index = 0; index < 8; index++)
                     {
-                        int_rate = (Asc(sCardholderName[index1]))
+                        byteValue = (Asc(sRawTrack2[index1]))
                             & 0xFF;
-                        if (((byte)int_rate & (byte)Math.Pow(2, index)) 
+                        if (((byte)byteValue & (byte)Math.Pow(2, index)) 
                             == (byte)Math.Pow(2, index))
                             bitStr = bitStr + "1";
                         else
@@ -312,17 +312,17 @@ namespace I380CSharpDemo
 
                 //TRACK 3
 
-                tmpCount = (byte)((Asc(sAccountNum[1]))
+                tmpCount = (byte)((Asc(sRawTrack3[1]))
                     & 0xFF);
-                chkVal = (Asc(sAccountNum[2])) & 0xFF;
+                chkVal = (Asc(sRawTrack3[2])) & 0xFF;
                 bitStr = "";
                 for (int index1 = 3; index1 < tmpCount - 1; index1++)
                 {
-                    int_rate = (Asc(sAccountNum[index1]))
+                    byteValue = (Asc(sRawTrack3[index1]))
                         & 0xFF;
                     for (int index = 0; index < 8; index++)
                     {
-                        if (((byte)int_rate & (byte)Math.Pow(2, index)) 
+                        if (((byte)byteValue & (byte)Math.Pow(2, index)) 
                             == (byte)Math.Pow(2, index))
                             bitStr = bitStr + "1";
                         else
