@@ -137,12 +137,9 @@ namespace I380CSharpDemo
                 // bound is 0 and the track decodes to empty text.
                 string sRawTrack1 = new string(Chr(0), 3), sRawTrack2 = sRawTrack1, sRawTrack3 = sRawTrack1;
                 string bitStr = string.Empty;
-                string Track1 = new string(' ', 4096);
-                string Track2 = new string(' ', 4096);
-                string Track3 = new string(' ', 4096);
-                Track1 = string.Empty;
-                Track2 = string.Empty;
-                Track3 = string.Empty;
+                string Track1 = string.Empty;
+                string Track2 = string.Empty;
+                string Track3 = string.Empty;
 
                 byte tmpCount = 0x00;
                 byte tmpChar = 0x00;
@@ -219,7 +216,7 @@ namespace I380CSharpDemo
                         & 0xFF);
                     for (int index = 0; index < 8; index++)
                     {
-                        if (((byte)byteValue & (byte)Math.Pow(2, index)) 
+                        if ((byteValue & (byte)Math.Pow(2, index)) 
                             == (byte)Math.Pow(2, index))
                             bitStr = bitStr + "1";
                         else
@@ -276,7 +273,7 @@ namespace I380CSharpDemo
                     {
                         byteValue = (Asc(sRawTrack2[index1]))
                             & 0xFF;
-                        if (((byte)byteValue & (byte)Math.Pow(2, index)) 
+                        if ((byteValue & (byte)Math.Pow(2, index)) 
                             == (byte)Math.Pow(2, index))
                             bitStr = bitStr + "1";
                         else
@@ -322,7 +319,7 @@ namespace I380CSharpDemo
                         & 0xFF;
                     for (int index = 0; index < 8; index++)
                     {
-                        if (((byte)byteValue & (byte)Math.Pow(2, index)) 
+                        if ((byteValue & (byte)Math.Pow(2, index)) 
                             == (byte)Math.Pow(2, index))
                             bitStr = bitStr + "1";
                         else
@@ -412,9 +409,7 @@ namespace I380CSharpDemo
         /// </summary>
         public int ToInt(char c)
         {
-            int intValue = 0x0;
-            intValue = c - 0x30;
-            return intValue;
+            return c - 0x30;
         }
 
         private void btnOpenPort_Click(object sender, EventArgs e)
@@ -471,7 +466,7 @@ namespace I380CSharpDemo
         /// </summary>
         public int Asc(char c)
         {
-            int result = ((int)c);
+            int result = c;
 
             if (result >= 128)
             {
@@ -795,7 +790,6 @@ namespace I380CSharpDemo
             progressBar1.Value = 0;
 
             MessageBox.Show(retCode.ToString() + " " + axIS3801.LastErrorString);
-            return;
         }
 
         private void btnSecureEncode_Click(object sender, EventArgs e)
@@ -806,10 +800,6 @@ namespace I380CSharpDemo
             if (txtStringToCompare.Text.Length > 0)
             {
                 compareData = txtStringToCompare.Text;
-
-                Code1 = string.Empty;
-                Code2 = string.Empty;
-                Code3 = string.Empty;
 
                 Code1 = txtTrack1.Text;
                 Code2 = txtTrack2.Text;
